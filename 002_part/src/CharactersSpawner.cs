@@ -28,8 +28,6 @@ public class CharactersSpawner : MonoBehaviour {
 	
 	void SpawnObject(bool bForce = false)
 	{
-		DestroySpawned();
-		
 		if(characterPrefab != null)
 		{
 			if(spawnedObject == null || bForce) {
