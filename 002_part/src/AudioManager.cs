@@ -18,29 +18,28 @@ public class AudioManager : MonoBehaviour
 		Instance = this;
 	}
 
-	// Each start marks itself held while waiting, and clears that mark when it plays, so a later
-	// resume does not replay it.
 	public void StartGameMusic()
 	{
-		DMOPromoterBinding.Instance.DelayStartGameMusic( DMOPromoterBinding.Instance.isWaitingDMO );
-		PlayMusic( GameMusic );
+		StartMusic( GameMusic, DMOPromoterBinding.Instance.DelayStartGameMusic );
 	}
 
 	public void StartMainMenuMusic()
 	{
-		DMOPromoterBinding.Instance.DelayStartMainMenuMusic( DMOPromoterBinding.Instance.isWaitingDMO );
-		PlayMusic( MainMenuMusic );
+		StartMusic( MainMenuMusic, DMOPromoterBinding.Instance.DelayStartMainMenuMusic );
 	}
 
 	public void StartWispModeMusic()
 	{
-		DMOPromoterBinding.Instance.DelayStartWhispMusic( DMOPromoterBinding.Instance.isWaitingDMO );
-		PlayMusic( WispModeMusic );
+		StartMusic( WispModeMusic, DMOPromoterBinding.Instance.DelayStartWhispMusic );
 	}
 
-	void PlayMusic( AudioClip aClip )
+	// A start marks itself held while waiting, and clears that mark when it plays, so a later resume
+	// does not replay it.
+	void StartMusic( AudioClip aClip, System.Action< bool > aDelayStart )
 	{
-		if ( DMOPromoterBinding.Instance.isWaitingDMO )
+		bool isHeld = DMOPromoterBinding.Instance.isWaitingDMO;
+		aDelayStart( isHeld );
+		if ( isHeld )
 		{
 			Debug.Log( "AudioManager - " + aClip?.name + " held while the DMO promoter is up" );
 			return;
