@@ -7,7 +7,7 @@ public class AdTests
 	const string Bridge = "com.sellaria.disneyburstlybridge.BurstlyBridge.";
 	const string PreGame = "TRB_ANDROID_PUBLISHER_ID, TRB_ANDROID_PREGAME_INTERSTITIAL_ZONE_ID";
 	const string PostGame = "TRB_ANDROID_PUBLISHER_ID, TRB_ANDROID_POSTGAME_INTERSTITIAL_ZONE_ID";
-	const string Banner = "TRB_ANDROID_PUBLISHER_ID, TRO_ANDROID_BANNER_ZONE_ID";
+	const string Banner = "TRO_ANDROID_PUBLISHER_ID, TRO_ANDROID_BANNER_ZONE_ID";
 
 	[Fact]
 	public void SharedInstanceCreatesOneObjectThatInitsTheBridge()

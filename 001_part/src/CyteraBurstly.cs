@@ -187,9 +187,8 @@ public class CyteraBurstly : MonoBehaviour
 		
 		PublisherIds[ (int)ZoneIdTypes.PreGame ] 	= TempleRunBravePublisherId;
 		PublisherIds[ (int)ZoneIdTypes.PostGame ]	= TempleRunBravePublisherId;
-		// Every zone uses the Brave publisher id, including the banner whose zone id comes from
-		// the Oz fields.
-		PublisherIds[ (int)ZoneIdTypes.MenuBanner ]	= TempleRunBravePublisherId;
+		// The banner's zone id comes from the Oz fields, so it goes with the Oz publisher id.
+		PublisherIds[ (int)ZoneIdTypes.MenuBanner ]	= TempleRunOzPublisherId;
 		
 		DontDestroyOnLoad(this.gameObject);
 		
