@@ -251,7 +251,7 @@ public class AnalyticsEvent : MonoBehaviour
     }
 
     //  log core events
-    #region pile of bricks
+    #region core events
     public static void dcubeLogCoreEvents(string event_id)
     {
         // Core events skip the player-info flag and the IsRecordManagerStarted check, but are
